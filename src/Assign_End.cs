@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class Assign_End : MonoBehaviour 
+{
+	void Update () 
+	{
+		GetComponent<My_Ends>().Ends[0] = GameObject.Find("End").transform;
+		DestroyImmediate(this);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GoogleIABEventListener : MonoBehaviour {
+
+	public GoogleIABEventListener ()
+	{
+
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Track_Type : MonoBehaviour {
+
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}
