@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Level_Details : MonoBehaviour {
+
+	public int Max_Hits, Full_Credits, Half_Credits;
+
+}
