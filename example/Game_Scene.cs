@@ -115,6 +115,7 @@ public static class Game_Scene
 			End.AddComponent<AudioSource>();
 			End.AddComponent<End_Trigger>().Audio_Applause = Applause;
 			End.transform.localPosition = new Vector3(0, 0, 10);
+			Track.transform.position = new Vector3(20 * i, 0, 0);
 			ET.Tracks.Add(Track);
 		}
 		return UM;

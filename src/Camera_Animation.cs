@@ -33,6 +33,7 @@ public class Camera_Animation : MonoBehaviour
 	void Start_Path()
 	{
 		Camera.main.fieldOfView = FOV_Max;
+		FindObjectOfType<Check_Cam_Path>().Enable_Walkthrough();
 	}
 
 
