@@ -16,5 +16,6 @@ public class InitializeIAP : MonoBehaviour {
 			"alllevelsminigolfcartoonforest",
 			"unlockallminigolfcartoonforest"
 		};
+		Billing.Init(key, androidSkus);
 	}
 }
