@@ -12,6 +12,7 @@ public class Destroy_Objects : MonoBehaviour
 	void Start()
 	{
 		L = 0;
+		Destroy_Component();
 	}
 
 	void Update () 
