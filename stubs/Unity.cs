@@ -30,7 +30,7 @@ namespace UnityEngine
 		}
 		public static void Destroy (Object o) => Host.Doomed.Add(o);
 		public static void DestroyImmediate (Object o, bool allowDestroyingAssets = false) => Host.Remove(o);
-		public static void DontDestroyOnLoad (Object o) => ((o as Component)?.gameObject ?? (GameObject)o).kept = true;
+		public static void DontDestroyOnLoad (Object target) => ((GameObject)target).kept = true;
 		public static T FindObjectOfType<T> () where T : Object => Host.Active().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 	}
 
@@ -105,7 +105,7 @@ namespace UnityEngine
 				for (bool woke = true; woke; )
 				{
 					woke = false;
-					foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken && b.gameObject.activeInHierarchy))
+					foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken))
 					{
 						b.awoken = woke = true;
 						Call(b, "Awake");
@@ -256,7 +256,6 @@ namespace UnityEngine
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 		public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		public static Vector3 operator * (Vector3 a, float f) => new Vector3(a.x * f, a.y * f, a.z * f);
-		public static Vector3 operator * (float f, Vector3 a) => a * f;
 		public static bool operator == (Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
 		public static bool operator != (Vector3 a, Vector3 b) => !(a == b);
 		public override bool Equals (object o) => o is Vector3 v && v == this;
