@@ -157,7 +157,7 @@ namespace UnityEngine
 		{
 			if (o is GameObject g)
 			{
-				foreach (GameObject child in Tree(g).Skip(1).ToList()) Remove(child);
+				foreach (Transform child in g.transform.children.ToList()) Remove(child.gameObject);
 				if (g.transform.parent) g.transform.parent.children.Remove(g.transform);
 				Objects.Remove(g);
 				foreach (Component c in g.components) c.destroyed = true;
