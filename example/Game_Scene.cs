@@ -113,6 +113,7 @@ public static class Game_Scene
 			Replay.transform.localPosition = new Vector3(0, 0, 5);
 			GameObject End = Make("End", Track);
 			End.AddComponent<AudioSource>();
+			End.AddComponent<SphereCollider>();
 			End.AddComponent<End_Trigger>().Audio_Applause = Applause;
 			End.transform.localPosition = new Vector3(0, 0, 10);
 			Track.transform.position = new Vector3(20 * i, 0, 0);

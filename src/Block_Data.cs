@@ -2,4 +2,6 @@ using UnityEngine;
 
 public class Block_Data : MonoBehaviour {
 
+	public Color DefaultColor;
+
 }

@@ -4,7 +4,7 @@ public class Blocking_Prevention : MonoBehaviour {
 
 	public bool IsActive = false;
 	public Material MatSolid, MatTrans;
-	public Color DefaultColor, ColTrans;
+	public Color ColTrans;
 
 	void OnTriggerEnter(Collider C)
 	{
@@ -12,7 +12,7 @@ public class Blocking_Prevention : MonoBehaviour {
 		{
 			if (C.gameObject.GetComponent<Renderer>() && C.gameObject.GetComponent<Block_Data>())
 			{
-				DefaultColor = C.gameObject.GetComponent<Renderer>().material.color;
+				C.gameObject.GetComponent<Block_Data>().DefaultColor = C.gameObject.GetComponent<Renderer>().material.color;
 				C.gameObject.GetComponent<Renderer>().material.shader = MatTrans.shader;
 				C.gameObject.GetComponent<Renderer>().material.color = ColTrans;
 			}
@@ -26,7 +26,7 @@ public class Blocking_Prevention : MonoBehaviour {
 			if (C.gameObject.GetComponent<Renderer>() && C.gameObject.GetComponent<Block_Data>())
 			{
 				C.gameObject.GetComponent<Renderer>().material.shader = MatSolid.shader;
-				C.gameObject.GetComponent<Renderer>().material.color = DefaultColor;
+				C.gameObject.GetComponent<Renderer>().material.color = C.gameObject.GetComponent<Block_Data>().DefaultColor;
 			}
 		}
 	}

@@ -21,8 +21,10 @@ public class Center_Point_Scanner : MonoBehaviour {
 		{
 			transform.Translate(0, 0, Speed * Time.deltaTime);
 
-			if (Physics.Raycast(transform.position, Vector3.down, out H))
+			RaycastHit Hit;
+			if (Physics.Raycast(transform.position, Vector3.down, out Hit))
 			{
+				H = Hit;
 				if (!Edge_Started)
 				{
 					Edge_Started = true;

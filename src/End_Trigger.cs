@@ -24,7 +24,7 @@ public class End_Trigger : MonoBehaviour {
 
 			Invoke("Play_Applause", 1f);
 
-			gameObject.SetActive(false);
+			GetComponent<Collider>().enabled = false;
 		}
 	}
 

@@ -87,7 +87,7 @@ public class UI_Manager : MonoBehaviour {
     {
 		//for level setting
 
-        if (Input.GetKeyUp(KeyCode.Space))
+        if (Application.isEditor && Input.GetKeyUp(KeyCode.Space))
         { 
             Open_Panel_Level_Completed();
         }

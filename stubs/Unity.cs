@@ -50,7 +50,12 @@ namespace UnityEngine
 		}
 		public GameObject gameObject => this;
 		public bool activeInHierarchy => activeSelf && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
-		public void SetActive (bool value) => activeSelf = value;
+		// Deactivating an object stops the sounds in it.
+		public void SetActive (bool value)
+		{
+			activeSelf = value;
+			if (!value) foreach (AudioSource a in transform.GetComponentsInChildren<AudioSource>()) a.isPlaying = false;
+		}
 		public T AddComponent<T> () where T : Component, new() => Add(new T());
 		internal T Add<T> (T c) where T : Component
 		{
@@ -353,6 +358,7 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static int loadedLevel;
+		public static bool isEditor;
 		public static void OpenURL (string url) => Console.WriteLine("Open URL " + url);
 	}
 

@@ -15,6 +15,7 @@ public abstract class Fresh_Start
 		PlayerPrefs.DeleteAll();
 		Billing.Paid = false;
 		Ad.Asked.Clear();
+		Application.isEditor = false;
 		System.Console.SetOut(Output);
 	}
 

@@ -141,6 +141,7 @@ public class Level_Play_Tests : Fresh_Start
 		Assert.Equal(100, PlayerPrefs.GetInt("Credits"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Levels_Played"));
 		Assert.True(End.GetComponent<AudioSource>().isPlaying);
+		Assert.False(End.GetComponent<Collider>().enabled);
 		Host.Run(1.1f);
 		Assert.Contains("Audio_Applause(Clone) played its sound", Output.ToString());
 

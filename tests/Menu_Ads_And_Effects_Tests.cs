@@ -53,9 +53,14 @@ public class Menu_Ads_And_Effects_Tests : Fresh_Start
 	}
 
 	[Fact]
-	public void Space_Key_More_Games_And_Unpaid_Purchases ()
+	public void Space_Key_Completes_Only_In_The_Editor_More_Games_And_Unpaid_Purchases ()
 	{
 		UI_Manager UM = Level(1);
+		Input.Release(KeyCode.Space);
+		Host.Run(Host.Frame);
+		Assert.False(UM.Panel_Level_Completed.activeSelf);
+		Assert.Equal(0, PlayerPrefs.GetInt("Credits"));
+		Application.isEditor = true;
 		Input.Release(KeyCode.Space);
 		Host.Run(Host.Frame);
 		Assert.True(UM.Panel_Level_Completed.activeSelf);
