@@ -356,7 +356,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform platform => isEditor ? RuntimePlatform.WindowsEditor : RuntimePlatform.LinuxPlayer;
 		public static int loadedLevel;
 		public static bool isEditor;
 		public static void OpenURL (string url) => Console.WriteLine("Open URL " + url);
