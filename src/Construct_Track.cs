@@ -42,7 +42,7 @@ public class Construct_Track : MonoBehaviour
 		Total_Tracks = TL.Track_Objs.Count;
 		Total_Ends = TL.End_Objss.Count;
 
-		GameObject Empty = Instantiate (TL.EmptyObject, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject Empty = Instantiate (TL.EmptyObject, Vector3.zero, Quaternion.identity);
 		Track_Parent = Empty.transform;
 		Track_Parent.name =  "Track_" + Track_Number.ToString();
 	}
@@ -51,7 +51,7 @@ public class Construct_Track : MonoBehaviour
 	{
 		Current_Track_Number++;
 
-		GameObject S = Instantiate (TL.Start_Obj, Track_Parent.position, Track_Parent.rotation) as GameObject;
+		GameObject S = Instantiate (TL.Start_Obj, Track_Parent.position, Track_Parent.rotation);
 		S.transform.SetParent(Track_Parent);
 		S.name = Current_Track_Number.ToString() + "_" + TL.Start_Obj.name;
 		Current_Track_Objs.Add(S.transform);
@@ -64,7 +64,7 @@ public class Construct_Track : MonoBehaviour
 		Current_Track_Number++;
 
 		int t = Random.Range(0, Total_Ends);
-		GameObject E = Instantiate (TL.End_Objss[t], Current_Parent.position, Current_Parent.rotation) as GameObject;
+		GameObject E = Instantiate (TL.End_Objss[t], Current_Parent.position, Current_Parent.rotation);
 		E.transform.SetParent(Track_Parent);
 		E.name = Current_Track_Number.ToString() + "_" + TL.End_Objss[t].name;
 		Current_Track_Objs.Add(E.transform);
@@ -81,7 +81,7 @@ public class Construct_Track : MonoBehaviour
 
 		//We must generate the next One obect
 		int t = Random.Range(0, Total_Tracks);
-		GameObject O = Instantiate (TL.Track_Objs[t], Current_Parent.position, Current_Parent.rotation) as GameObject;
+		GameObject O = Instantiate (TL.Track_Objs[t], Current_Parent.position, Current_Parent.rotation);
 		O.transform.SetParent(Track_Parent);
 		O.name = Current_Track_Number.ToString() + "_" + TL.Track_Objs[t].name;
 		Current_Track_Objs.Add(O.transform);

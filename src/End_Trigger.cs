@@ -7,7 +7,7 @@ public class End_Trigger : MonoBehaviour {
 	
 	void Start()
 	{
-		GameObject A = Instantiate (Audio_Applause, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject A = Instantiate (Audio_Applause, Vector3.zero, Quaternion.identity);
 		Sound_App = A.GetComponent<AudioSource>();
 	}
 
