@@ -49,7 +49,7 @@ public class Replay_System : MonoBehaviour {
     {
 
         Frame_Delay = Time.timeScale / Frame_Rate;
-        replayStatus = Replay_System.Replay_Status.NotActive;
+        replayStatus = Replay_Status.NotActive;
 
     }
 
@@ -116,7 +116,7 @@ public class Replay_System : MonoBehaviour {
     {
 		Canvas_Replay.SetActive (true);
         Cam.GetComponent<Ball_Follow>().enabled = false;
-        Ball.SetParent(Cam); ;
+        Ball.SetParent(Cam);
         Ball.GetComponent<SphereCollider>().enabled = false;
         replayStatus = Replay_Status.ReadyToPlay;
         Ball.GetComponent<Rigidbody>().isKinematic =true;
