@@ -7,7 +7,7 @@ public class Blink_Text : MonoBehaviour {
 	public bool Start_On_Start = false; 
 	public float Speed;
 
-	private Text Im;
+	private Text Txt;
 
 	private bool Activate = false;
 	public int Dir = 0;
@@ -15,8 +15,8 @@ public class Blink_Text : MonoBehaviour {
 	void Start () 
 	{
 		enabled = false;
-		Im = GetComponent<Text>();
-		Im.color = Col_Blank;
+		Txt = GetComponent<Text>();
+		Txt.color = Col_Blank;
 
 		if (Start_On_Start)
 		{
@@ -30,16 +30,16 @@ public class Blink_Text : MonoBehaviour {
 		{
 			if (Dir == 0)
 			{
-				Im.color = Color.Lerp (Im.color, Max_Col, Speed * Time.deltaTime);
-				if (Im.color.a >= (Max_Col.a - 0.05f))
+				Txt.color = Color.Lerp (Txt.color, Max_Col, Speed * Time.deltaTime);
+				if (Txt.color.a >= (Max_Col.a - 0.05f))
 				{
 					Dir = 1;
 				}
 			}
 			else
 			{
-				Im.color = Color.Lerp (Im.color, Min_Col, Speed * Time.deltaTime);
-				if (Im.color.a <= (Min_Col.a + 0.05f))
+				Txt.color = Color.Lerp (Txt.color, Min_Col, Speed * Time.deltaTime);
+				if (Txt.color.a <= (Min_Col.a + 0.05f))
 				{
 					Dir = 0;
 				}
@@ -52,7 +52,7 @@ public class Blink_Text : MonoBehaviour {
 	{
 		Dir = 0;
 		enabled = true;
-		Im.color = Min_Col;
+		Txt.color = Min_Col;
 
 		Activate = true;
 	}
@@ -61,6 +61,6 @@ public class Blink_Text : MonoBehaviour {
 	{
 		enabled = false;
 		Activate = false;
-		Im.color = Col_Blank;
+		Txt.color = Col_Blank;
 	}
 }
