@@ -2,8 +2,4 @@ using UnityEngine;
 
 public class GoogleIABEventListener : MonoBehaviour {
 
-	public GoogleIABEventListener ()
-	{
-
-	}
 }

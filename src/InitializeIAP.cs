@@ -3,11 +3,6 @@ using UnityEngine;
 
 public class InitializeIAP : MonoBehaviour {
 
-	public InitializeIAP()
-	{
-
-	}
-
 	void Start () {
 		string key = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 		 
