@@ -342,13 +342,13 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static readonly string Path_ = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
-		static Dictionary<string, string> Values = File.Exists(Path_) ? File.ReadAllLines(Path_).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>();
+		static readonly string Save_File = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+		static Dictionary<string, string> Values = File.Exists(Save_File) ? File.ReadAllLines(Save_File).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => p[1]) : new Dictionary<string, string>();
 		public static int GetInt (string key, int defaultValue = 0) => Values.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
 		public static float GetFloat (string key, float defaultValue = 0) => Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
 		public static void SetInt (string key, int value) => Values[key] = value.ToString(CultureInfo.InvariantCulture);
 		public static void SetFloat (string key, float value) => Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
-		public static void Save () => File.WriteAllLines(Path_, Values.Select(v => v.Key + "\t" + v.Value));
+		public static void Save () => File.WriteAllLines(Save_File, Values.Select(v => v.Key + "\t" + v.Value));
 		public static void DeleteAll () => Values.Clear();
 	}
 
