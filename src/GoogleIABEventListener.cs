@@ -2,4 +2,8 @@ using UnityEngine;
 
 public class GoogleIABEventListener : MonoBehaviour {
 
+	public GoogleIABEventListener ()
+	{
+
+	}
 }

@@ -3,6 +3,11 @@ using UnityEngine;
 
 public class InitializeIAP : MonoBehaviour {
 
+	public InitializeIAP()
+	{
+
+	}
+
 	void Start () {
 		string key = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 		 
