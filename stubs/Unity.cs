@@ -375,7 +375,7 @@ namespace UnityEngine
 
 	public class ExecuteInEditMode : Attribute { }
 	public class HideInInspector : Attribute { }
-	public class Header : Attribute { public Header (string header) { } }
+	public class HeaderAttribute : Attribute { public HeaderAttribute (string header) { } }
 
 	public struct RaycastHit { public Vector3 point; }
 
