@@ -9,7 +9,7 @@ public class Check_Cam_Path : MonoBehaviour {
 
 	void Start () 
 	{
-		Instantiated_Canvas.gameObject.SetActive(false);
+		Instantiated_Canvas.SetActive(false);
 		SA.enabled = false;
 		SA = GetComponent<SplineAnimator>();
 	}
@@ -18,7 +18,7 @@ public class Check_Cam_Path : MonoBehaviour {
 	{
 		if (PlayerPrefs.GetInt("Selected_Level", 1) != 1)
 		{
-			Instantiated_Canvas.gameObject.SetActive(true);
+			Instantiated_Canvas.SetActive(true);
 			Camera.main.transform.SetParent(transform);
 			Camera.main.transform.localPosition = Vector3.zero;
 			Camera.main.transform.localEulerAngles = new Vector3(25f, 0f, 0f);
@@ -46,7 +46,7 @@ public class Check_Cam_Path : MonoBehaviour {
 
 	public void End_Walkthrough()
 	{
-		Instantiated_Canvas.gameObject.SetActive(false);
+		Instantiated_Canvas.SetActive(false);
 		enabled = false;
 		SA.enabled = false;
 		Destroy(SA.spline.gameObject);

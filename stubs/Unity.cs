@@ -48,7 +48,6 @@ namespace UnityEngine
 			transform = Add(new Transform());
 			Host.Objects.Add(this);
 		}
-		public GameObject gameObject => this;
 		public bool activeInHierarchy => activeSelf && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
 		// Deactivating an object stops the sounds in it.
 		public void SetActive (bool value)
